@@ -68,8 +68,15 @@ namespace LanroTor.Data.Repository
         /// </summary>
         public void LoadAllSystemData()
         {
+            // A new install has neither the per-user folder nor the database: both are made here,
+            // so the catalogue starts empty and can take an update.
+            System.IO.Directory.CreateDirectory(GlobalHelper.BaseApplicationDataDir);
             using (var context = new EbookDataEntities(GlobalHelper.GetConnectionString()))
             {
+                if (!context.DatabaseExists())
+                {
+                    context.CreateDatabase();
+                }
                 // Proxies are turned off and tracking is set to NoTracking so the entities are
                 // plain objects that stay usable after the context is disposed at the end of this
                 // block.
