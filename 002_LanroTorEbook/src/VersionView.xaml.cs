@@ -18,9 +18,9 @@ namespace LanroTor.Ebook
 
         private void TaskUpdateData()
         {
-            // With nothing selected, or an item that is not a Data.Version, the click does
-            // nothing.
-            var selectVersion = rcbVersion.SelectedItem as Data.Version;
+            // With nothing selected, or an item that is not a LanroTor.Data.Version, the click
+            // does nothing.
+            var selectVersion = rcbVersion.SelectedItem as LanroTor.Data.Version;
             if (selectVersion != null)
             {
                 var p = new System.Diagnostics.Process

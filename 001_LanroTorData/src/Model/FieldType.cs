@@ -1,0 +1,14 @@
+namespace LanroTor.Data.Model
+{
+    /// <summary>
+    /// Trường tìm kiếm
+    /// </summary>
+    public enum FieldType
+    {
+        Name,
+        Content,
+        Author,
+        FullText,
+        Publisher
+    }
+}
