@@ -17,7 +17,7 @@ namespace LANROTOR.Update {
     /// MainWindow
     /// </summary>
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
-    public class MainWindow : System.Windows.Window, System.ComponentModel.INotifyPropertyChanged, System.Windows.Markup.IComponentConnector {
+    public partial class MainWindow : System.Windows.Window, System.ComponentModel.INotifyPropertyChanged, System.Windows.Markup.IComponentConnector {
         
         private const int percentStep = 20;
         
@@ -29,16 +29,6 @@ namespace LANROTOR.Update {
         
         private System.ComponentModel.PropertyChangedEventHandler _propertyChanged;
 
-        internal global::System.Windows.Controls.TextBlock LoadingLabel;
-        
-        internal global::System.Windows.Controls.TextBlock PercentageLabel;
-        
-        internal global::Telerik.Windows.Controls.RadProgressBar progressBar;
-        
-        internal global::System.Windows.Controls.Button btUpdate;
-        
-        private bool _contentLoaded;
-        
         private readonly LanroTor.Data.Repository.IEbookRepository ebookRepository = new LanroTor.Data.Repository.EbookRepository();
 
         /// <summary>
@@ -194,53 +184,6 @@ namespace LANROTOR.Update {
         {
             ProgressValue += percentStep;
             ProgressValueString = string.Format("{0} %", progressValue);
-        }
-
-        /// <summary>
-        /// InitializeComponent
-        /// </summary>
-        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
-        public void InitializeComponent() {
-            if (_contentLoaded) {
-                return;
-            }
-            _contentLoaded = true;
-            System.Uri resourceLocater = new System.Uri("/LANROTOR.Update;component/mainwindow.xaml", System.UriKind.Relative);
-            
-            #line 1 "..\..\MainWindow.xaml"
-            System.Windows.Application.LoadComponent(this, resourceLocater);
-            
-            #line default
-            #line hidden
-        }
-        
-        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Never)]
-        [global::System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
-        void System.Windows.Markup.IComponentConnector.Connect(int connectionId, object target) {
-            switch (connectionId)
-            {
-            case 1:
-            this.LoadingLabel = ((System.Windows.Controls.TextBlock)(target));
-            return;
-            case 2:
-            this.PercentageLabel = ((System.Windows.Controls.TextBlock)(target));
-            return;
-            case 3:
-            this.progressBar = ((Telerik.Windows.Controls.RadProgressBar)(target));
-            return;
-            case 4:
-            this.btUpdate = ((System.Windows.Controls.Button)(target));
-            
-            #line 8 "..\..\MainWindow.xaml"
-            this.btUpdate.Click += new System.Windows.RoutedEventHandler(this.OnUpdateClicked);
-            
-            #line default
-            #line hidden
-            return;
-            }
-            this._contentLoaded = true;
         }
     }
 }
