@@ -186,8 +186,8 @@ namespace LanroTor.Ebook
                 this.gbResult.Visibility = Visibility.Visible;
                 var selectItem = this.rcbFields.SelectedValue as RadComboBoxItem;
                 // The casts assume each combo box has a selection. The "Tất Cả" row with Id 0 at
-                // index 0 supplies one once a category is picked; with no selection the cast
-                // yields null and reading Id throws.
+                // index 0 supplies one: MainWindow starts the category combo there, which selects
+                // "Tất Cả" down the chain.
                 this.SearchModelItem = new SearchModel
                                        {
                                            BookGroupId = ((BookGroup) (this.rcbBookGroup.SelectedItem)).Id,

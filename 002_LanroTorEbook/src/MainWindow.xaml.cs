@@ -225,6 +225,8 @@ namespace LanroTor.Ebook
             }
             dataSource.Insert(0, new CategoryModel() { Name = "Tất Cả", Id = 0 });
             ListCategory = dataSource;
+            // "Tất Cả" is selected down the chain, so a search needs no combo to be touched first.
+            this.advancedSearchView.rcbCategory.SelectedIndex = 0;
         }
 
         private void OnAdvancedSearchView_OnSearchClicked(object sender, EventArgs e)
