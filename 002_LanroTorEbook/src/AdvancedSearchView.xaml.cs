@@ -235,8 +235,9 @@ namespace LanroTor.Ebook
             this.ResetUI();
             this.txtKeyWord.Text = string.Empty;
             // Selecting index 0 refills the group and book lists through the selection-changed
-            // chain. If index 0 is already selected, no change fires and those lists are left as
-            // they are.
+            // chain. The selection is cleared first, so the change fires even when index 0 was
+            // already selected.
+            this.rcbCategory.SelectedIndex = -1;
             this.rcbCategory.SelectedIndex = 0;
             var main = Application.Current.MainWindow as MainWindow;
             if (main != null)

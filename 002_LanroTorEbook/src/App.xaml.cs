@@ -47,6 +47,8 @@ namespace LanroTor.Ebook
                 // handler itself does not throw.
                 MessageBox.Show(ex.Message);
             }
+            // The error has been reported, so the application goes on running.
+            e.Handled = true;
         }
     }
 }

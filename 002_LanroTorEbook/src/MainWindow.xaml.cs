@@ -375,30 +375,39 @@ namespace LanroTor.Ebook
                 }
                 else
                 {
-                    var versions = new List<Version>();
-                    ListVersion = ebookRepository.GetVersions();
-                    var doc = new XmlDocument();
-                    doc.XmlResolver = null;
-                    doc.LoadXml(contentVersionFile);
-                    XmlNodeList xmlNodeList = doc.SelectNodes("/Versions/Item");
-                    versions.AddRange((from XmlNode xn in xmlNodeList
-                                       where bool.Parse(xn["IsActive"].InnerText) == true
-                                       select new Version
-                                       {
-                                           Id = int.Parse(xn["UpdateId"].InnerText),
-                                           UpdateDate = xn["UpdateDate"].InnerText,
-                                           UpdateLink = xn["UpdateLink"].InnerText
-                                       }));
-
-                    foreach (var v in ListVersion)
+                    try
                     {
-                        var element = versions.FirstOrDefault(q => q.Id == v.Id);
-                        if (element != null)
+                        var versions = new List<Version>();
+                        ListVersion = ebookRepository.GetVersions();
+                        var doc = new XmlDocument();
+                        doc.XmlResolver = null;
+                        doc.LoadXml(contentVersionFile);
+                        XmlNodeList xmlNodeList = doc.SelectNodes("/Versions/Item");
+                        versions.AddRange((from XmlNode xn in xmlNodeList
+                                           where bool.Parse(xn["IsActive"].InnerText) == true
+                                           select new Version
+                                           {
+                                               Id = int.Parse(xn["UpdateId"].InnerText),
+                                               UpdateDate = xn["UpdateDate"].InnerText,
+                                               UpdateLink = xn["UpdateLink"].InnerText
+                                           }));
+
+                        foreach (var v in ListVersion)
                         {
-                            versions.Remove(element);
+                            var element = versions.FirstOrDefault(q => q.Id == v.Id);
+                            if (element != null)
+                            {
+                                versions.Remove(element);
+                            }
                         }
+                        ListNewVersion = new ObservableCollection<Version>(versions);
                     }
-                    ListNewVersion = new ObservableCollection<Version>(versions);
+                    catch (Exception ex)
+                    {
+                        // A malformed file or an item without a field is reported, and the busy state is
+                        // still cleared below.
+                        MessageBox.Show(ex.Message, "Thông Báo", MessageBoxButton.OK, MessageBoxImage.Hand);
+                    }
                 }
 
                 this.IsBusyUpdateVersion = false;

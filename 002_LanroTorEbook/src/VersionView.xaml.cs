@@ -37,6 +37,7 @@ namespace LanroTor.Ebook
                 // Blocks this UI thread until the updater exits, so the main window refreshes its
                 // version only after the update finishes.
                 p.WaitForExit();
+                p.Dispose();
                 // The refresh is skipped unless the main window is a MainWindow.
                 var main = Application.Current.MainWindow as MainWindow;
                 if (main != null)
