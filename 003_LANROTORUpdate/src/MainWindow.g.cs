@@ -174,6 +174,10 @@ namespace LANROTOR.Update {
                 {
                     MessageBox.Show("Lỗi xảy ra trong quá trình cật nhật. Hãy thử lại lần nữa !",
                         "Thông Báo", MessageBoxButton.OK, MessageBoxImage.Error);
+                    this.Dispatcher.Invoke(System.Windows.Threading.DispatcherPriority.Normal, new Action(() =>
+                    {
+                        btUpdate.IsEnabled = true;
+                    }));
                 }
             });
             var t = new System.Threading.Tasks.Task(action, "GetFileFTP");
