@@ -1,23 +1,13 @@
-#pragma warning disable 1591
-
 namespace LANROTOR.Update {
     using System;
     using System.Diagnostics;
     using System.Windows;
-    using System.Windows.Automation;
-    using System.Windows.Controls;
-    using System.Windows.Controls.Primitives;
-    using System.Windows.Ink;
-    using System.Windows.Markup;
-    using System.Windows.Media.Animation;
-    using Telerik.Windows.Controls;
     
     
     /// <summary>
     /// MainWindow
     /// </summary>
-    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
-    public partial class MainWindow : System.Windows.Window, System.ComponentModel.INotifyPropertyChanged, System.Windows.Markup.IComponentConnector {
+    public partial class MainWindow : System.Windows.Window, System.ComponentModel.INotifyPropertyChanged {
         
         private const int percentStep = 20;
         
@@ -27,8 +17,6 @@ namespace LANROTOR.Update {
         
         private string progressValueString;
         
-        private System.ComponentModel.PropertyChangedEventHandler _propertyChanged;
-
         private readonly LanroTor.Data.Repository.IEbookRepository ebookRepository = new LanroTor.Data.Repository.EbookRepository();
 
         /// <summary>
@@ -40,31 +28,7 @@ namespace LANROTOR.Update {
             DownloadText = "Download Data";
         }
 
-        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged
-        {
-            add
-            {
-                System.ComponentModel.PropertyChangedEventHandler handler = _propertyChanged;
-                System.ComponentModel.PropertyChangedEventHandler assumed;
-                do
-                {
-                    assumed = handler;
-                    System.ComponentModel.PropertyChangedEventHandler newHandler = (System.ComponentModel.PropertyChangedEventHandler)System.Delegate.Combine(assumed, value);
-                    handler = System.Threading.Interlocked.CompareExchange<System.ComponentModel.PropertyChangedEventHandler>(ref _propertyChanged, newHandler, assumed);
-                } while (!object.ReferenceEquals(handler, assumed));
-            }
-            remove
-            {
-                System.ComponentModel.PropertyChangedEventHandler handler = _propertyChanged;
-                System.ComponentModel.PropertyChangedEventHandler assumed;
-                do
-                {
-                    assumed = handler;
-                    System.ComponentModel.PropertyChangedEventHandler newHandler = (System.ComponentModel.PropertyChangedEventHandler)System.Delegate.Remove(assumed, value);
-                    handler = System.Threading.Interlocked.CompareExchange<System.ComponentModel.PropertyChangedEventHandler>(ref _propertyChanged, newHandler, assumed);
-                } while (!object.ReferenceEquals(handler, assumed));
-            }
-        }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
         
         public string DownloadText
         {
@@ -107,7 +71,7 @@ namespace LANROTOR.Update {
 
         protected virtual void OnPropertyChanged(string propertyName)
         {
-            System.ComponentModel.PropertyChangedEventHandler handler = this._propertyChanged;
+            System.ComponentModel.PropertyChangedEventHandler handler = this.PropertyChanged;
             if (handler != null)
             {
                 handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
@@ -137,24 +101,24 @@ namespace LANROTOR.Update {
 
                 try
                 {
-                    var mucLucPath = LanroTor.Data.Helper.FtpHelper.DownloadFile(version.MucLucLink);
-                    LanroTor.Data.Helper.DataHelper.ImportCategory(mucLucPath);
+                    var mucLucContent = LanroTor.Data.Helper.FtpHelper.DownloadFile(version.MucLucLink);
+                    LanroTor.Data.Helper.DataHelper.ImportCategory(mucLucContent);
                     UpdateProgressValue();
 
-                    var sachLink = LanroTor.Data.Helper.FtpHelper.DownloadFile(version.SachLink);
-                    LanroTor.Data.Helper.DataHelper.ImportBookGroup(sachLink);
+                    var sachContent = LanroTor.Data.Helper.FtpHelper.DownloadFile(version.SachLink);
+                    LanroTor.Data.Helper.DataHelper.ImportBookGroup(sachContent);
                     UpdateProgressValue();
 
-                    var tacGiaPath = LanroTor.Data.Helper.FtpHelper.DownloadFile(version.TacGiaLink);
-                    LanroTor.Data.Helper.DataHelper.ImportAuthor(tacGiaPath);
+                    var tacGiaContent = LanroTor.Data.Helper.FtpHelper.DownloadFile(version.TacGiaLink);
+                    LanroTor.Data.Helper.DataHelper.ImportAuthor(tacGiaContent);
                     UpdateProgressValue();
 
-                    var danhMucPath = LanroTor.Data.Helper.FtpHelper.DownloadFile(version.DanhMucLink);
-                    LanroTor.Data.Helper.DataHelper.ImportBook(danhMucPath);
+                    var danhMucContent = LanroTor.Data.Helper.FtpHelper.DownloadFile(version.DanhMucLink);
+                    LanroTor.Data.Helper.DataHelper.ImportBook(danhMucContent);
                     UpdateProgressValue();
 
-                    var trangPath = LanroTor.Data.Helper.FtpHelper.DownloadFile(version.TrangLink);
-                    LanroTor.Data.Helper.DataHelper.ImportPage(trangPath);
+                    var trangContent = LanroTor.Data.Helper.FtpHelper.DownloadFile(version.TrangLink);
+                    LanroTor.Data.Helper.DataHelper.ImportPage(trangContent);
                     UpdateProgressValue();
 
                     //Update the Version
@@ -191,5 +155,3 @@ namespace LANROTOR.Update {
         }
     }
 }
-
-#pragma warning restore 1591
