@@ -75,11 +75,11 @@ namespace LanroTor.Ebook
             var item = this.rcbBookGroup.SelectedItem as BookGroup;
             if (item != null)
             {
-                var para = this.ebookRepository.GetFilterBooks(item.Id);
+                var books = this.ebookRepository.GetFilterBooks(item.Id);
                 // A placeholder row with Id 0 goes first, and index 0 is then selected, so a book
                 // is always chosen after a group changes.
-                para.Insert(0, new Book {Name = "Tất Cả", Id = 0});
-                this.rcbBook.ItemsSource = para;
+                books.Insert(0, new Book {Name = "Tất Cả", Id = 0});
+                this.rcbBook.ItemsSource = books;
                 this.rcbBook.SelectedIndex = 0;
             }
         }
@@ -99,11 +99,11 @@ namespace LanroTor.Ebook
             var item = this.rcbCategory.SelectedItem as CategoryModel;
             if (item != null)
             {
-                var para = this.ebookRepository.GetFilterBookGroups(item.Id);
+                var bookGroups = this.ebookRepository.GetFilterBookGroups(item.Id);
                 // Choosing a group here triggers OnBookGroupSelectionChanged, which refills the
                 // book list in turn.
-                para.Insert(0, new BookGroup {Name = "Tất Cả", Id = 0});
-                this.rcbBookGroup.ItemsSource = para;
+                bookGroups.Insert(0, new BookGroup {Name = "Tất Cả", Id = 0});
+                this.rcbBookGroup.ItemsSource = bookGroups;
                 this.rcbBookGroup.SelectedIndex = 0;
             }
         }
@@ -113,11 +113,11 @@ namespace LanroTor.Ebook
             // A double-click can start on a FrameworkElement inside a cell or on a ContentElement
             // such as text in a run. Only the first can be walked up to its cell, so the second
             // falls back to the grid's current selection.
-            var orignalSource = e.OriginalSource as FrameworkElement;
-            var contenSource = e.OriginalSource as ContentElement;
-            if (orignalSource != null)
+            var originalSource = e.OriginalSource as FrameworkElement;
+            var contentSource = e.OriginalSource as ContentElement;
+            if (originalSource != null)
             {
-                var gridViewCell = orignalSource.ParentOfType<GridViewCell>();
+                var gridViewCell = originalSource.ParentOfType<GridViewCell>();
                 if (gridViewCell != null)
                 {
                     var ebookModel = gridViewCell.DataContext as BookModel;
@@ -127,7 +127,7 @@ namespace LanroTor.Ebook
                     }
                 }
             }
-            else if (contenSource != null)
+            else if (contentSource != null)
             {
                 if (this.rgView.SelectedItem != null)
                 {

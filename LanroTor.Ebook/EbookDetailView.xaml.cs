@@ -126,10 +126,10 @@ namespace LanroTor.Ebook
             if (advancedSearchView != null)
             {
                 // This flattens the rows of every group in the grid into a single list of books.
-                var currentGroup = advancedSearchView.rgView.Items.Groups.Cast<QueryableCollectionViewGroup>().SelectMany(group => group.Items.Cast<BookModel>()).ToList();
+                var groupedBooks = advancedSearchView.rgView.Items.Groups.Cast<QueryableCollectionViewGroup>().SelectMany(group => group.Items.Cast<BookModel>()).ToList();
 
-                var minStt = currentGroup.Min(q => q.STT);
-                var maxStt = currentGroup.Max(q => q.STT);
+                var minStt = groupedBooks.Min(q => q.STT);
+                var maxStt = groupedBooks.Max(q => q.STT);
 
 
                 var selectBook = advancedSearchView.rgView.SelectedItem as BookModel;
@@ -170,14 +170,14 @@ namespace LanroTor.Ebook
 
             if (advancedSearchView != null)
             {
-                var currentGroup = advancedSearchView.rgView.Items.Groups.Cast<QueryableCollectionViewGroup>().SelectMany(group => group.Items.Cast<BookModel>()).ToList();
+                var groupedBooks = advancedSearchView.rgView.Items.Groups.Cast<QueryableCollectionViewGroup>().SelectMany(group => group.Items.Cast<BookModel>()).ToList();
 
                 var item = advancedSearchView.rgView.SelectedItem as BookModel;
                 if (item != null)
                 {
                     // The next book is the grid row whose STT is exactly one higher, so STT values
                     // are taken to be consecutive.
-                    var next = currentGroup.First(q => q.STT == item.STT + 1);
+                    var next = groupedBooks.First(q => q.STT == item.STT + 1);
                     advancedSearchView.rgView.SelectedItem = next;
                     // The grid's selection is moved first so that CheckEnableNextPreviousButton
                     // then reads the book just opened.
@@ -239,7 +239,7 @@ namespace LanroTor.Ebook
 
         private void OnRadDataPagerPageIndexChanged(object sender, PageIndexChangedEventArgs e)
         {
-            var imgaePath = string.Format("{0}{1}", GlobalHelper.BaseApplicationDataDir, @"\Images\bg_detail.png");
+            var imagePath = string.Format("{0}{1}", GlobalHelper.BaseApplicationDataDir, @"\Images\bg_detail.png");
             if (PageModelList != null && PageModelList.Count > 0)
             {
                 // PageSize is 1 in the pager, so the page index is also the index into
@@ -258,7 +258,7 @@ namespace LanroTor.Ebook
                 sb.AppendLine("<html xmlns='http://www.w3.org/1999/xhtml'>");
                 sb.AppendLine("<head><meta http-equiv='Content-Type' content='text/html; charset=UTF-8' /></head>");
                 // Returning false from oncontextmenu suppresses the browser's right-click menu.
-                sb.AppendLine(string.Format("<body background='{0}' style='line-height:28px;font-size:18px;font-family:Tahoma' oncontextmenu='return false;'>", imgaePath));
+                sb.AppendLine(string.Format("<body background='{0}' style='line-height:28px;font-size:18px;font-family:Tahoma' oncontextmenu='return false;'>", imagePath));
                 sb.AppendLine(string.Format("<div style='text-align:center;font-size:18px;font-weight:bold;'>{0}</div>", BookModelItem.BookGroupItem.Name));
                 sb.AppendLine(string.Format("<div style='text-align:center;font-size:16px;font-weight:bold;'>{0}</div>", BookModelItem.BookItem.Name));
                 sb.AppendLine(string.Format("<div style='text-align:center;font-size:12px;font-weight:bold;'>Trang {0}</div>", CurrentPageNumber));
@@ -272,7 +272,7 @@ namespace LanroTor.Ebook
                 var sb = new StringBuilder();
                 sb.AppendLine("<html xmlns='http://www.w3.org/1999/xhtml'>");
                 sb.AppendLine("<head><meta http-equiv='Content-Type' content='text/html; charset=UTF-8' /></head>");
-                sb.AppendLine(string.Format("<body background='{0}' style='line-height:28px;font-size:18px;font-family:Tahoma' oncontextmenu='return false;'>", imgaePath));
+                sb.AppendLine(string.Format("<body background='{0}' style='line-height:28px;font-size:18px;font-family:Tahoma' oncontextmenu='return false;'>", imagePath));
                 sb.AppendLine("</body></html>");
 
                 wbContent.NavigateToString(sb.ToString());
@@ -285,14 +285,14 @@ namespace LanroTor.Ebook
 
             if (advancedSearchView != null)
             {
-                var currentGroup = advancedSearchView.rgView.Items.Groups.Cast<QueryableCollectionViewGroup>().SelectMany(group => group.Items.Cast<BookModel>()).ToList();
+                var groupedBooks = advancedSearchView.rgView.Items.Groups.Cast<QueryableCollectionViewGroup>().SelectMany(group => group.Items.Cast<BookModel>()).ToList();
 
                 var item = advancedSearchView.rgView.SelectedItem as BookModel;
                 if (item != null)
                 {
-                    var next = currentGroup.First(q => q.STT == item.STT - 1);
-                    advancedSearchView.rgView.SelectedItem = next;
-                    LoadBookView(next);
+                    var previous = groupedBooks.First(q => q.STT == item.STT - 1);
+                    advancedSearchView.rgView.SelectedItem = previous;
+                    LoadBookView(previous);
                 }
 
                 CheckEnableNextPreviousButton();

@@ -235,7 +235,7 @@ namespace LanroTor.Ebook
             SearchModelItem = sender as SearchModel;
             if (SearchModelItem != null)
             {
-                TaskSearchBoook(SearchModelItem);
+                TaskSearchBook(SearchModelItem);
             }
         }
 
@@ -255,7 +255,7 @@ namespace LanroTor.Ebook
                     Content = string.Empty,
                     SearchType = SearchType.FindAll
                 };
-                TaskSearchBoook(searchModel);
+                TaskSearchBook(searchModel);
             }
         }
 
@@ -332,7 +332,7 @@ namespace LanroTor.Ebook
             }
         }
 
-        private void TaskSearchBoook(SearchModel itemSearch)
+        private void TaskSearchBook(SearchModel itemSearch)
         {
             var query = new Action<object>((obj) =>
             {
@@ -344,11 +344,10 @@ namespace LanroTor.Ebook
                     this.radTreeItemSearch.Items.Clear();
                     foreach (var item in this.ListCategory)
                     {
-                        var stackPane1 = new RadTreeViewItem();
-                        stackPane1.Header = String.Format("{0} ({1})", item.Name, this.ListEbookSearch.Count(p => item.Id > 0 ? p.CategoryItem.Id == item.Id : p.CategoryItem.Id > 0));
-                        stackPane1.DefaultImageSrc = new BitmapImage(new Uri(Application.Current.Resources["imgEbook"].ToString()));
-                        stackPane1.Tag = item.Id;
-                        var radItem = stackPane1;
+                        var radItem = new RadTreeViewItem();
+                        radItem.Header = String.Format("{0} ({1})", item.Name, this.ListEbookSearch.Count(p => item.Id > 0 ? p.CategoryItem.Id == item.Id : p.CategoryItem.Id > 0));
+                        radItem.DefaultImageSrc = new BitmapImage(new Uri(Application.Current.Resources["imgEbook"].ToString()));
+                        radItem.Tag = item.Id;
                         radItem.Click += OnRadItemSearchClicked;
                         this.radTreeItemSearch.Items.Add(radItem);
                     }
@@ -384,7 +383,7 @@ namespace LanroTor.Ebook
                         doc.LoadXml(contentVersionFile);
                         XmlNodeList xmlNodeList = doc.SelectNodes("/Versions/Item");
                         versions.AddRange((from XmlNode xn in xmlNodeList
-                                           where bool.Parse(xn["IsActive"].InnerText) == true
+                                           where bool.Parse(xn["IsActive"].InnerText)
                                            select new Version
                                            {
                                                Id = int.Parse(xn["UpdateId"].InnerText),
