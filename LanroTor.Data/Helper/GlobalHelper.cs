@@ -52,7 +52,7 @@ namespace LanroTor.Data.Helper
             // Points SQL Server Compact at EbookData.sdf inside the per-user folder, with size
             // limits in megabytes and buffer size in kilobytes.
             string connectionString = string.Format("Data Source={0}\\EbookData.sdf;Temp File Max Size=512;Persist Security Info=False;Max Database Size=4091;Max Buffer Size=1024", BaseApplicationDataDir);
-            System.Data.EntityClient.EntityConnectionStringBuilder connectionStringBuilder = new System.Data.EntityClient.EntityConnectionStringBuilder();
+            EntityConnectionStringBuilder connectionStringBuilder = new EntityConnectionStringBuilder();
             connectionStringBuilder.Provider = "System.Data.SqlServerCe.4.0";
             connectionStringBuilder.ProviderConnectionString = connectionString;
 

@@ -35,7 +35,7 @@ namespace LanroTor.Data.Model
                 // A null KeySearch throws here, and segments holding only spaces remain as empty
                 // strings after trimming.
                 string[] arrayString = KeySearch.Split(new string[] { "+" }, StringSplitOptions.RemoveEmptyEntries);
-                return (from s in arrayString select s.ToLower().Trim() into t select t).ToList();
+                return (from s in arrayString select s.ToLower().Trim()).ToList();
             }
         }
     }
